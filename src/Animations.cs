@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public enum AnimationAxis
+{
+    x,
+    y,
+    z
+}
+public enum AnimationType
+{
+    rotate,
+    translate,
+    scale,
+    none
+}
