@@ -115,7 +115,7 @@ for (int frame = 0; frame < actions.Length; frame++)
     {
         obj.SendMessage("Update");
     }
-    Console.WriteLine("  grip safety " + grip.transform.localRotation + ", charging handle " + handle.transform.position
+    Console.WriteLine("  grip safety " + grip.transform.localRotation.eulerAngles + ", charging handle " + handle.transform.position
         + ", dust cover t " + tracker.t + ", latch " + latch.transform.localPosition + ", spring " + spring.transform.position
         + ", driver t " + driver.t + ", indicator scale " + indicator.transform.localScale + ", port cover active " + portCover.activeSelf
         + ", cheek rest active " + cheekRest.activeSelf + ", magazine in " + (fireArm.Magazine != null) + ", magazine velocity " + magazine.RootRigidbody.velocity);

@@ -83,14 +83,7 @@ namespace UnityEngine
             MethodInfo method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
             if (method != null)
             {
-                try
-                {
-                    method.Invoke(component, null);
-                }
-                catch (TargetInvocationException e)
-                {
-                    throw e.InnerException;
-                }
+                method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, null, null);
             }
         }
     }
@@ -104,8 +97,8 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get { return parent == null ? localPosition : parent.position + parent.rotation * Scaled(parent.localScale, localPosition, false); }
-            set { localPosition = parent == null ? value : Scaled(parent.localScale, Quaternion.Inverse(parent.rotation) * (value - parent.position), true); }
+            get { return parent == null ? localPosition : parent.position + parent.rotation * (Vector3)((N.Vector3)parent.localScale * localPosition); }
+            set { localPosition = parent == null ? value : (N.Vector3)(Quaternion.Inverse(parent.rotation) * (value - parent.position)) / parent.localScale; }
         }
 
         public Quaternion rotation
@@ -127,11 +120,6 @@ namespace UnityEngine
         public Vector3 forward
         {
             get { return rotation * new Vector3(0, 0, 1); }
-        }
-
-        private static Vector3 Scaled(Vector3 scale, Vector3 v, bool divide)
-        {
-            return divide ? new Vector3(v.x / scale.x, v.y / scale.y, v.z / scale.z) : new Vector3(v.x * scale.x, v.y * scale.y, v.z * scale.z);
         }
     }
 
@@ -261,11 +249,6 @@ namespace UnityEngine
         public static Vector3 operator *(Quaternion rotation, Vector3 point)
         {
             return N.Vector3.Transform(point, rotation.q);
-        }
-
-        public override string ToString()
-        {
-            return eulerAngles.ToString();
         }
     }
 
