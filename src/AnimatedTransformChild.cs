@@ -134,6 +134,7 @@ public class AnimatedTransformChild : MonoBehaviour
         }
     }
 
+#if UNITY_EDITOR
     private void OnDrawGizmos()
     {
         UnityEditor.Handles.color = Color.cyan;
@@ -169,4 +170,5 @@ public class AnimatedTransformChild : MonoBehaviour
 
         
     }
+#endif
 }

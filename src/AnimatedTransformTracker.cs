@@ -177,6 +177,7 @@ public class AnimatedTransformTracker : MonoBehaviour
         trackedTransform.localScale = scale;
     }
 
+#if UNITY_EDITOR
     void OnDrawGizmos()
     {
         UnityEditor.Handles.color = Color.red;
@@ -200,5 +201,6 @@ public class AnimatedTransformTracker : MonoBehaviour
             }
         }
     }
+#endif
 
 }
