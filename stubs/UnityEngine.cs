@@ -97,7 +97,7 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get { return parent == null ? localPosition : parent.position + parent.rotation * (Vector3)((N.Vector3)parent.localScale * localPosition); }
+            get { return parent == null ? localPosition : parent.position + parent.rotation * ((N.Vector3)parent.localScale * localPosition); }
             set { localPosition = parent == null ? value : (N.Vector3)(Quaternion.Inverse(parent.rotation) * (value - parent.position)) / parent.localScale; }
         }
 
