@@ -2,7 +2,7 @@ using FistVR;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class ComponentTests
 {
     static T Add<T>(string name) where T : Component, new()
     {
